@@ -94,13 +94,13 @@ public class SelvatroLabelsHttpClient
             }
             var error = await response.Content.ReadAsStringAsync();
             if (!string.IsNullOrEmpty(error)) 
-                throw new Exception("Error fetching printers: " + error);
-            throw new Exception("Error fetching printers: " + response.ReasonPhrase);
+                throw new Exception(error);
+            throw new Exception(response.ReasonPhrase);
         }
         catch (Exception ex)
         {
-            // Every failure, including the ones thrown just above, is wrapped again, so the
-            // message may carry the prefix twice.
+            // Every failure, including the ones thrown just above, is wrapped here once, which
+            // gives the message its prefix.
             throw new Exception("Error fetching printers: " + ex.Message, ex);
         }
     }

@@ -198,9 +198,9 @@ public class Home : ComponentBase
 
     protected override async Task OnInitializedAsync()
     {
-        // Settings load as null when no settings file exists; the lookup and print paths then read
-        // fields of a null reference.
-        selvatroLabelsSettings = await SettingsService.LoadAsync();
+        // Settings load as null when no settings file exists; a fresh default instance then stands
+        // in, as on the settings page, so a lookup reaches the client's own check of the address.
+        selvatroLabelsSettings = await SettingsService.LoadAsync() ?? new();
     }
 
 
