@@ -25,10 +25,10 @@ namespace DevExpress.XtraReports.UI
 
     public class StylePriority
     {
-        public bool UseFont { get; set; } = true;
-        public bool UseTextAlignment { get; set; } = true;
-        public bool UseBorders { get; set; } = true;
-        public bool UseBorderWidth { get; set; } = true;
+        public bool UseFont { get; set; }
+        public bool UseTextAlignment { get; set; }
+        public bool UseBorders { get; set; }
+        public bool UseBorderWidth { get; set; }
     }
 
     public class XRControl
@@ -40,11 +40,11 @@ namespace DevExpress.XtraReports.UI
         public PointFloat LocationFloat { get; set; }
         public SizeF SizeF { get; set; }
         public DXFont Font { get; set; }
-        public bool CanGrow { get; set; } = true;
+        public bool CanGrow { get; set; }
         public bool Multiline { get; set; }
-        public bool WordWrap { get; set; } = true;
+        public bool WordWrap { get; set; }
         public BorderSide Borders { get; set; }
-        public float BorderWidth { get; set; } = 1f;
+        public float BorderWidth { get; set; }
         public StylePriority StylePriority { get; } = new StylePriority();
     }
 

@@ -27,19 +27,23 @@ public class HomeTests : PageTestContext
         return cut;
     }
 
+    private async Task<IRenderedComponent<Home>> ShowOil()
+    {
+        Respond = _ => new HttpResponseMessage(HttpStatusCode.OK) { Content = JsonContent.Create(Oil) };
+        var cut = await RenderAndScan(Oil.Barcode);
+        cut.WaitForAssertion(() => Assert.Contains("Ελαιόλαδο 1L", cut.Markup));
+        return cut;
+    }
+
     [Fact]
     public async Task Scan_LooksUpWithSavedPriceList_AndShowsItem()
     {
         await SaveSettings(priceCatalogueId: 3);
-        Respond = _ => new HttpResponseMessage(HttpStatusCode.OK) { Content = JsonContent.Create(Oil) };
 
-        var cut = await RenderAndScan("5201234567894");
+        var cut = await ShowOil();
 
-        cut.WaitForAssertion(() =>
-        {
-            var shown = cut.FindComponents<RadzenTextBox>().Skip(1).Select(t => t.Instance.Value);
-            Assert.Equal(new[] { "EL-1001", "Ελαιόλαδο 1L", 9.80m.ToString("C2"), "5201234567894" }, shown);
-        });
+        var shown = cut.FindComponents<RadzenTextBox>().Skip(1).Select(t => t.Instance.Value);
+        Assert.Equal(new[] { "EL-1001", "Ελαιόλαδο 1L", 9.80m.ToString("C2"), "5201234567894" }, shown);
         var request = Assert.Single(Requests).Request;
         Assert.Equal("http://labels.test:5000/api/SelvatroLabels/searchProduct", request.RequestUri!.ToString());
         Assert.Equal("5201234567894", request.Headers.GetValues("barcode").Single());
@@ -50,9 +54,7 @@ public class HomeTests : PageTestContext
     public async Task EmptyScan_SendsNothing_AndKeepsTheItem()
     {
         await SaveSettings();
-        Respond = _ => new HttpResponseMessage(HttpStatusCode.OK) { Content = JsonContent.Create(Oil) };
-        var cut = await RenderAndScan("5201234567894");
-        cut.WaitForAssertion(() => Assert.Contains("Ελαιόλαδο 1L", cut.Markup));
+        var cut = await ShowOil();
 
         await cut.InvokeAsync(() => cut.Instance.BarcodeTextValueChanged("  "));
 
@@ -86,9 +88,7 @@ public class HomeTests : PageTestContext
     public async Task Print_PostsTheJob_AndClearsTheItem()
     {
         await SaveSettings(printerName: "Ταμείο");
-        Respond = _ => new HttpResponseMessage(HttpStatusCode.OK) { Content = JsonContent.Create(Oil) };
-        var cut = await RenderAndScan("5201234567894");
-        cut.WaitForAssertion(() => Assert.Contains("Ελαιόλαδο 1L", cut.Markup));
+        var cut = await ShowOil();
         Respond = _ => new HttpResponseMessage(HttpStatusCode.OK);
 
         await cut.InvokeAsync(() => cut.FindComponent<RadzenNumeric<int>>().Instance.ValueChanged.InvokeAsync(3));
@@ -107,9 +107,7 @@ public class HomeTests : PageTestContext
     public async Task PrintFailure_ShowsError_AndKeepsTheItem()
     {
         await SaveSettings();
-        Respond = _ => new HttpResponseMessage(HttpStatusCode.OK) { Content = JsonContent.Create(Oil) };
-        var cut = await RenderAndScan("5201234567894");
-        cut.WaitForAssertion(() => Assert.Contains("Ελαιόλαδο 1L", cut.Markup));
+        var cut = await ShowOil();
         Respond = _ => Text(HttpStatusCode.BadRequest, "άγνωστος εκτυπωτής");
 
         cut.FindComponent<RadzenButton>().Find("button").Click();

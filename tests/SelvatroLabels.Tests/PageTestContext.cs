@@ -19,14 +19,22 @@ public abstract class PageTestContext : BunitContext
     protected readonly List<(HttpRequestMessage Request, string Body)> Requests = new();
     protected Func<HttpRequestMessage, HttpResponseMessage> Respond = _ => new HttpResponseMessage(HttpStatusCode.OK);
 
+    private readonly string dataHome = Directory.CreateTempSubdirectory().FullName;
+
     protected PageTestContext()
     {
-        Environment.SetEnvironmentVariable("XDG_DATA_HOME", Directory.CreateTempSubdirectory().FullName);
+        Environment.SetEnvironmentVariable("XDG_DATA_HOME", dataHome);
         JSInterop.Mode = JSRuntimeMode.Loose;
         Services.AddRadzenComponents();
         Services.AddSingleton<SettingsService>();
         Services.AddScoped(_ => new HttpClient(new RecordingHandler(this)));
         Services.AddScoped<SelvatroLabelsHttpClient>();
+    }
+
+    protected override void Dispose(bool disposing)
+    {
+        base.Dispose(disposing);
+        Directory.Delete(dataHome, true);
     }
 
     protected IList<NotificationMessage> Notifications => Services.GetRequiredService<NotificationService>().Messages;
