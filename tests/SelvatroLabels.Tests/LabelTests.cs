@@ -10,14 +10,22 @@ public class LabelTests
     [Fact]
     public void LabelTexts_FollowTheJob_InTheCurrentCulture()
     {
+        var machineCulture = CultureInfo.CurrentCulture;
         CultureInfo.CurrentCulture = new CultureInfo("el-GR");
-        var job = new PrintJob { ItemCode = "FE-1002", ItemPrice = 3.00m, RealUnit = 0.5m, UnitDescription = "Κιλό", CreatedAt = new DateTime(2026, 3, 9) };
+        try
+        {
+            var job = new PrintJob { ItemCode = "FE-1002", ItemPrice = 3.00m, RealUnit = 0.5m, UnitDescription = "Κιλό", CreatedAt = new DateTime(2026, 3, 9) };
 
-        Assert.Equal("Κωδικός:FE-1002", job.ItemCodeToPrint);
-        Assert.Equal("09/03/2026", job.DateTimeToPrint);
-        Assert.Equal("Κιλό 6,00 €", job.UnitPriceToPrint);
-        job.RealUnit = 0m;
-        Assert.Equal("", job.UnitPriceToPrint);
+            Assert.Equal("Κωδικός:FE-1002", job.ItemCodeToPrint);
+            Assert.Equal("09/03/2026", job.DateTimeToPrint);
+            Assert.Equal("Κιλό 6,00 €", job.UnitPriceToPrint);
+            job.RealUnit = 0m;
+            Assert.Equal("", job.UnitPriceToPrint);
+        }
+        finally
+        {
+            CultureInfo.CurrentCulture = machineCulture;
+        }
     }
 
     [Fact]
