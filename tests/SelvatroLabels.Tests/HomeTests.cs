@@ -51,6 +51,18 @@ public class HomeTests : PageTestContext
     }
 
     [Fact]
+    public async Task Scan_AfterANewAddressIsSaved_AsksThatAddress()
+    {
+        await SaveSettings("labels.test:5000");
+        var cut = await ShowOil();
+        await SaveSettings("labels.test:6000");
+
+        await cut.InvokeAsync(() => cut.Instance.BarcodeTextValueChanged(Oil.Barcode));
+
+        cut.WaitForAssertion(() => Assert.Equal("http://labels.test:6000/api/SelvatroLabels/searchProduct", Requests.Last().Request.RequestUri!.ToString()));
+    }
+
+    [Fact]
     public async Task EmptyScan_SendsNothing_AndKeepsTheItem()
     {
         await SaveSettings();

@@ -62,11 +62,11 @@ public class SettingsTests : PageTestContext
     }
 
     [Fact]
-    public async Task OpeningPrinters_FillsTheListFromTheServer()
+    public async Task OpeningPrinters_FillsTheListFromTheTypedAddress_BeforeSaving()
     {
-        await SaveSettings();
         Respond = _ => new HttpResponseMessage(HttpStatusCode.OK) { Content = JsonContent.Create(new[] { "Ταμείο", "Αποθήκη" }) };
         var cut = Render<Settings>();
+        await SetAddress(cut, "labels.test:5000");
 
         await OpenPrinters(cut);
 

@@ -13,7 +13,7 @@ public class SelvatroLabelsHttpClient
 {
     private readonly HttpClient _httpClient;
     private readonly SettingsService _settings;
-    private bool _configured;
+    private Uri _baseAddress;
     private readonly SemaphoreSlim _lock = new(1, 1);
 
     public SelvatroLabelsHttpClient(HttpClient http, SettingsService settings)
@@ -24,23 +24,17 @@ public class SelvatroLabelsHttpClient
 
     private async Task EnsureConfiguredAsync()
     {
-        if (_configured) return;
-
         await _lock.WaitAsync();
         try
         {
-            // Checked again after taking the lock because another caller may have finished
-            // configuring while this one waited.
-            if (_configured) return;
-
             var s = await _settings.LoadAsync();
             if (s == null || string.IsNullOrWhiteSpace(s.serverUrl))
                 throw new InvalidOperationException("Server URL δεν έχει οριστεί.");
 
-            // BaseAddress must be set before the first request goes through this HttpClient, so it
-            // is assigned only once; settings changed later are not picked up by this instance.
-            _httpClient.BaseAddress = new Uri(NormalizeBaseUrl(s.serverUrl));
-            _configured = true;
+            // Read again before each request, and kept here rather than in the HttpClient's
+            // BaseAddress, which cannot change after its first request, so a newly saved address
+            // applies at once.
+            _baseAddress = new Uri(NormalizeBaseUrl(s.serverUrl));
         }
         finally { _lock.Release(); }
     }
@@ -50,7 +44,7 @@ public class SelvatroLabelsHttpClient
         v = v.Trim();
         // A value saved without a scheme, such as "labels-server.example:5000", would not parse as
         // an absolute Uri, so plain http is assumed.
-        if (!v.StartsWith("http", StringComparison.OrdinalIgnoreCase))
+        if (!v.Contains("://"))
             v = "http://" + v;
         return v.TrimEnd('/') + "/";
     }
@@ -58,13 +52,13 @@ public class SelvatroLabelsHttpClient
     public async Task<Item> GetItemAsync(string barcode, int priceCatalogueId)
     {
         await EnsureConfiguredAsync();
-        var request = new HttpRequestMessage(HttpMethod.Get, "api/SelvatroLabels/searchProduct");
+        using var request = new HttpRequestMessage(HttpMethod.Get, new Uri(_baseAddress, "api/SelvatroLabels/searchProduct"));
         request.Headers.Add("barcode", barcode);
         // The header name is spelled as the server expects it and must not be corrected here
         // alone.
         request.Headers.Add("priceCatelogueId", priceCatalogueId.ToString());
         
-        var response = await _httpClient.SendAsync(request);
+        using var response = await _httpClient.SendAsync(request);
         if (response.IsSuccessStatusCode)
         {
             return await response.Content.ReadFromJsonAsync<Item>();
@@ -82,12 +76,14 @@ public class SelvatroLabelsHttpClient
         throw new Exception("Error fetching item: " + response.ReasonPhrase);
     }
 
-    public async Task<List<string>> GetPrintersAsync()
+    /// <summary>
+    /// Asks the given address, such as one entered in the settings form and not saved yet.
+    /// </summary>
+    public async Task<List<string>> GetPrintersAsync(string serverUrl)
     {
-        await EnsureConfiguredAsync();
         try
         {
-            var response = await _httpClient.GetAsync("api/SelvatroLabels/getInstalledPrinters");
+            var response = await _httpClient.GetAsync(new Uri(new Uri(NormalizeBaseUrl(serverUrl)), "api/SelvatroLabels/getInstalledPrinters"));
             if (response.IsSuccessStatusCode)
             {
                 return await response.Content.ReadFromJsonAsync<List<string>>() ?? new List<string>();
@@ -108,7 +104,7 @@ public class SelvatroLabelsHttpClient
     public async Task<bool> AddPrintJobAsync(PrintJob printJob)
     {
         await EnsureConfiguredAsync();
-        var response = await _httpClient.PostAsJsonAsync("api/SelvatroLabels/addPrintJob", printJob);
+        var response = await _httpClient.PostAsJsonAsync(new Uri(_baseAddress, "api/SelvatroLabels/addPrintJob"), printJob);
         if (response.IsSuccessStatusCode)
         {
             return true;

@@ -16,7 +16,7 @@ namespace Selvatro.Labels.Components.Pages;
 /// from the saved settings, shows it read-only, and sends a print job with the chosen copy count.
 /// </summary>
 [Route("/")]
-public class Home : ComponentBase
+public class Home : ComponentBase, IDisposable
 {
     /// <summary>
     /// Injected as markup on every render so the pageFunctions helpers exist before
@@ -25,7 +25,7 @@ public class Home : ComponentBase
     /// </summary>
     private const string PageScript =
         "<script>\r\n    window.pageFunctions = window.pageFunctions || {};\r\n\r\n    (function (ns) {\r\n    ns.focusListener = ns.focusListener || null;\r\n    ns.sortable = ns.sortable || null;\r\n\r\n" +
-        "    ns.keepFocusOnInput = function (inputId) {\r\n    const inputElement = document.getElementById(inputId);\r\n    if (inputElement) {\r\n    ns.focusListener = function (event) {\r\n    inputElement.focus();\r\n    };\r\n    document.addEventListener('click', ns.focusListener);\r\n    }\r\n    };\r\n\r\n" +
+        "    ns.keepFocusOnInput = function (inputId) {\r\n    const inputElement = document.getElementById(inputId);\r\n    if (inputElement) {\r\n    document.removeEventListener('click', ns.focusListener);\r\n    ns.focusListener = function (event) {\r\n    inputElement.focus();\r\n    };\r\n    document.addEventListener('click', ns.focusListener);\r\n    }\r\n    };\r\n\r\n" +
         "    ns.loseFocusOnInput = function (inputId) {\r\n    const inputElement = document.getElementById(inputId);\r\n    if (inputElement && ns.focusListener) {\r\n    document.removeEventListener('click', ns.focusListener);\r\n    ns.focusListener = null;\r\n    }\r\n    };\r\n\r\n" +
         "    ns.initializeSortable = function (dotNetHelper) {\r\n    const container = document.getElementById('product-container');\r\n    if (container && !ns.sortable) {\r\n    ns.sortable = new Sortable(container, {\r\n    disabled: false,\r\n    animation: 150,\r\n    onEnd: function (evt) {\r\n    const items = container.children;\r\n    const order = [];\r\n    for (let i = 0; i < items.length; i++) {\r\n    order.push(items[i].getAttribute('data-id'));\r\n    }\r\n    dotNetHelper.invokeMethodAsync('SaveProductOrder', order);\r\n    }\r\n    });\r\n    }\r\n    };\r\n\r\n" +
         "    ns.toggleSortable = function (enable) {\r\n    if (ns.sortable) {\r\n    ns.sortable.option('disabled', !enable);\r\n    }\r\n    };\r\n\r\n" +
@@ -45,7 +45,7 @@ public class Home : ComponentBase
 
     /// <summary>
     /// Created on first render and handed to the barcode keydown listener; JS calls back into this
-    /// instance through it.
+    /// instance through it until Dispose lets it go.
     /// </summary>
     private DotNetObjectReference<Home> _objectReference;
     private bool Busy;
@@ -230,7 +230,7 @@ public class Home : ComponentBase
 
             _objectReference = DotNetObjectReference.Create(this);
             // Registers a document-wide click listener that moves focus back to the input, so taps
-            // elsewhere do not take focus from the scanner.
+            // elsewhere do not take focus from the scanner; it replaces the one an earlier visit set.
             await JS.InvokeVoidAsync("pageFunctions.keepFocusOnInput", "barcodeInput");
             // Needs _objectReference to exist first; the listener sends the text on Enter and then
             // clears the input.
@@ -242,6 +242,8 @@ public class Home : ComponentBase
 
 
     }
+
+    public void Dispose() => _objectReference?.Dispose();
 
     async Task LookupAsync(string barcode)
     {

@@ -65,7 +65,7 @@ public class Settings : ComponentBase
                 fieldBuilder.OpenComponent<RadzenTextBox>(12);
                 fieldBuilder.AddComponentParameter(13, "Style", "width:100%");
                 // Bound on every ValueChanged, so the unsaved address is what OnPrintersOpen
-                // checks before fetching printers.
+                // checks and asks for printers.
                 fieldBuilder.AddComponentParameter(14, "Value", settings.serverUrl);
                 fieldBuilder.AddComponentParameter(15, "ValueChanged", EventCallback.Factory.Create<string>(this, (string value) => settings.serverUrl = value));
                 fieldBuilder.AddComponentParameter(16, "ValueExpression", (Expression<Func<string>>)(() => settings.serverUrl));
@@ -157,7 +157,7 @@ public class Settings : ComponentBase
         Busy = true;
         try
         {
-            printers = await Http.GetPrintersAsync();
+            printers = await Http.GetPrintersAsync(settings.serverUrl);
 
         }
         catch (Exception ex)
