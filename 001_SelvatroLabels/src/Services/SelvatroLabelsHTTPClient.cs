@@ -13,7 +13,6 @@ public class SelvatroLabelsHttpClient
 {
     private readonly HttpClient _httpClient;
     private readonly SettingsService _settings;
-    private Uri _baseAddress;
     private readonly SemaphoreSlim _lock = new(1, 1);
 
     public SelvatroLabelsHttpClient(HttpClient http, SettingsService settings)
@@ -22,7 +21,7 @@ public class SelvatroLabelsHttpClient
         _settings = settings;
     }
 
-    private async Task EnsureConfiguredAsync()
+    private async Task<Uri> EnsureConfiguredAsync()
     {
         await _lock.WaitAsync();
         try
@@ -31,10 +30,10 @@ public class SelvatroLabelsHttpClient
             if (s == null || string.IsNullOrWhiteSpace(s.serverUrl))
                 throw new InvalidOperationException("Server URL δεν έχει οριστεί.");
 
-            // Read again before each request, and kept here rather than in the HttpClient's
+            // Read again before each request, and given to it rather than set as the HttpClient's
             // BaseAddress, which cannot change after its first request, so a newly saved address
             // applies at once.
-            _baseAddress = new Uri(NormalizeBaseUrl(s.serverUrl));
+            return new Uri(NormalizeBaseUrl(s.serverUrl));
         }
         finally { _lock.Release(); }
     }
@@ -51,8 +50,8 @@ public class SelvatroLabelsHttpClient
 
     public async Task<Item> GetItemAsync(string barcode, int priceCatalogueId)
     {
-        await EnsureConfiguredAsync();
-        using var request = new HttpRequestMessage(HttpMethod.Get, new Uri(_baseAddress, "api/SelvatroLabels/searchProduct"));
+        var baseAddress = await EnsureConfiguredAsync();
+        using var request = new HttpRequestMessage(HttpMethod.Get, new Uri(baseAddress, "api/SelvatroLabels/searchProduct"));
         request.Headers.Add("barcode", barcode);
         // The header name is spelled as the server expects it and must not be corrected here
         // alone.
@@ -103,8 +102,8 @@ public class SelvatroLabelsHttpClient
 
     public async Task<bool> AddPrintJobAsync(PrintJob printJob)
     {
-        await EnsureConfiguredAsync();
-        var response = await _httpClient.PostAsJsonAsync(new Uri(_baseAddress, "api/SelvatroLabels/addPrintJob"), printJob);
+        var baseAddress = await EnsureConfiguredAsync();
+        var response = await _httpClient.PostAsJsonAsync(new Uri(baseAddress, "api/SelvatroLabels/addPrintJob"), printJob);
         if (response.IsSuccessStatusCode)
         {
             return true;
