@@ -62,31 +62,28 @@ namespace Selvatro.Labels.Domain
             ((ISupportInitialize) this).BeginInit();
             this.Detail.HeightF = 0.0f;
             this.Detail.Name = "Detail";
-            PaddingInfo paddingInfo1 = new PaddingInfo(0, 0, 0, 0, 100f);
-            this.Detail.Padding = paddingInfo1;
+            this.Detail.Padding = new PaddingInfo(0, 0, 0, 0, 100f);
             this.Detail.TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft;
             this.TopMargin.Controls.AddRange(new XRControl[8]
             {
-                (XRControl) this.txtCode,
-                (XRControl) this.txtDate,
-                (XRControl) this.xrLabel1,
-                (XRControl) this.txtBarcode,
-                (XRControl) this.txtPerUnit,
-                (XRControl) this.txtPrice,
-                (XRControl) this.txtDescription,
-                (XRControl) this.xrPictureBox1
+                this.txtCode,
+                this.txtDate,
+                this.xrLabel1,
+                this.txtBarcode,
+                this.txtPerUnit,
+                this.txtPrice,
+                this.txtDescription,
+                this.xrPictureBox1
             });
             this.TopMargin.HeightF = 110f;
             this.TopMargin.Name = "TopMargin";
-            PaddingInfo paddingInfo2 = new PaddingInfo(0, 0, 0, 0, 100f);
-            this.TopMargin.Padding = paddingInfo2;
+            this.TopMargin.Padding = new PaddingInfo(0, 0, 0, 0, 100f);
             this.TopMargin.TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft;
             this.txtCode.CanGrow = false;
             this.txtCode.LocationFloat = new DevExpress.Utils.PointFloat(85.22573f, 26.59895f);
             this.txtCode.Multiline = true;
             this.txtCode.Name = "txtCode";
-            PaddingInfo paddingInfo3 = new PaddingInfo(2, 2, 0, 0, 100f);
-            this.txtCode.Padding = paddingInfo3;
+            this.txtCode.Padding = new PaddingInfo(2, 2, 0, 0, 100f);
             this.txtCode.SizeF = new System.Drawing.SizeF(164.2605f, 12.88865f);
             this.txtCode.Text = "[ItemCodeToPrint]";
             this.txtDate.CanGrow = false;
@@ -94,8 +91,7 @@ namespace Selvatro.Labels.Domain
             this.txtDate.LocationFloat = new DevExpress.Utils.PointFloat(0.0f, 10.49999f);
             this.txtDate.Multiline = true;
             this.txtDate.Name = "txtDate";
-            PaddingInfo paddingInfo4 = new PaddingInfo(2, 2, 0, 0, 100f);
-            this.txtDate.Padding = paddingInfo4;
+            this.txtDate.Padding = new PaddingInfo(2, 2, 0, 0, 100f);
             this.txtDate.SizeF = new System.Drawing.SizeF(84.64241f, 10.5f);
             this.txtDate.StylePriority.UseFont = false;
             this.txtDate.StylePriority.UseTextAlignment = false;
@@ -105,8 +101,7 @@ namespace Selvatro.Labels.Domain
             this.xrLabel1.LocationFloat = new DevExpress.Utils.PointFloat(0.0f, 0.0f);
             this.xrLabel1.Multiline = true;
             this.xrLabel1.Name = "xrLabel1";
-            PaddingInfo paddingInfo5 = new PaddingInfo(2, 2, 0, 0, 100f);
-            this.xrLabel1.Padding = paddingInfo5;
+            this.xrLabel1.Padding = new PaddingInfo(2, 2, 0, 0, 100f);
             this.xrLabel1.SizeF = new System.Drawing.SizeF(84.64241f, 10.5f);
             this.xrLabel1.StylePriority.UseFont = false;
             this.xrLabel1.StylePriority.UseTextAlignment = false;
@@ -115,10 +110,9 @@ namespace Selvatro.Labels.Domain
             this.txtBarcode.AutoModule = true;
             this.txtBarcode.LocationFloat = new DevExpress.Utils.PointFloat(84.64241f, 64.16854f);
             this.txtBarcode.Name = "txtBarcode";
-            PaddingInfo paddingInfo6 = new PaddingInfo(10, 10, 0, 0, 100f);
-            this.txtBarcode.Padding = paddingInfo6;
+            this.txtBarcode.Padding = new PaddingInfo(10, 10, 0, 0, 100f);
             this.txtBarcode.SizeF = new System.Drawing.SizeF(266.8157f, 35.83147f);
-            this.txtBarcode.Symbology = (BarCodeGeneratorBase) ean13Generator1;
+            this.txtBarcode.Symbology = ean13Generator1;
             this.txtBarcode.Text = "[ItemBarcode]";
             this.txtPerUnit.CanGrow = false;
             this.txtPerUnit.Font = new DevExpress.Drawing.DXFont("Times New Roman", 11.25f, DevExpress.Drawing.DXFontStyle.Regular, DevExpress.Drawing.DXGraphicsUnit.Point, new DevExpress.Drawing.DXFontAdditionalProperty[1]
@@ -127,8 +121,7 @@ namespace Selvatro.Labels.Domain
             });
             this.txtPerUnit.LocationFloat = new DevExpress.Utils.PointFloat(84.6424f, 39.84571f);
             this.txtPerUnit.Name = "txtPerUnit";
-            PaddingInfo paddingInfo7 = new PaddingInfo(2, 2, 0, 0, 100f);
-            this.txtPerUnit.Padding = paddingInfo7;
+            this.txtPerUnit.Padding = new PaddingInfo(2, 2, 0, 0, 100f);
             this.txtPerUnit.SizeF = new System.Drawing.SizeF(164.4063f, 18.85408f);
             this.txtPerUnit.StylePriority.UseFont = false;
             this.txtPerUnit.StylePriority.UseTextAlignment = false;
@@ -143,8 +136,7 @@ namespace Selvatro.Labels.Domain
             });
             this.txtPrice.LocationFloat = new DevExpress.Utils.PointFloat(249.9237f, 26.59894f);
             this.txtPrice.Name = "txtPrice";
-            PaddingInfo paddingInfo8 = new PaddingInfo(2, 2, 0, 0, 100f);
-            this.txtPrice.Padding = paddingInfo8;
+            this.txtPrice.Padding = new PaddingInfo(2, 2, 0, 0, 100f);
             this.txtPrice.SizeF = new System.Drawing.SizeF(101.5345f, 32.10085f);
             this.txtPrice.StylePriority.UseBorders = false;
             this.txtPrice.StylePriority.UseBorderWidth = false;
@@ -156,8 +148,7 @@ namespace Selvatro.Labels.Domain
             this.txtDescription.Font = new DevExpress.Drawing.DXFont("Times New Roman", 11f, DevExpress.Drawing.DXFontStyle.Bold);
             this.txtDescription.LocationFloat = new DevExpress.Utils.PointFloat(85.22573f, 0.0f);
             this.txtDescription.Name = "txtDescription";
-            PaddingInfo paddingInfo9 = new PaddingInfo(2, 2, 0, 0, 100f);
-            this.txtDescription.Padding = paddingInfo9;
+            this.txtDescription.Padding = new PaddingInfo(2, 2, 0, 0, 100f);
             this.txtDescription.SizeF = new System.Drawing.SizeF(266.2325f, 26.59895f);
             this.txtDescription.StylePriority.UseFont = false;
             this.txtDescription.Text = "[ItemDescription]";
@@ -168,23 +159,22 @@ namespace Selvatro.Labels.Domain
             this.xrPictureBox1.Sizing = DevExpress.XtraPrinting.ImageSizeMode.ZoomImage;
             this.BottomMargin.HeightF = 0.0f;
             this.BottomMargin.Name = "BottomMargin";
-            PaddingInfo paddingInfo10 = new PaddingInfo(0, 0, 0, 0, 100f);
-            this.BottomMargin.Padding = paddingInfo10;
+            this.BottomMargin.Padding = new PaddingInfo(0, 0, 0, 0, 100f);
             this.BottomMargin.TextAlignment = DevExpress.XtraPrinting.TextAlignment.TopLeft;
             this.objectDataSource1.Constructor = objectConstructorInfo;
-            this.objectDataSource1.DataSource = (object) typeof (PrintJob);
+            this.objectDataSource1.DataSource = typeof (PrintJob);
             this.objectDataSource1.Name = "objectDataSource1";
             this.Bands.AddRange(new Band[3]
             {
-                (Band) this.Detail,
-                (Band) this.TopMargin,
-                (Band) this.BottomMargin
+                this.Detail,
+                this.TopMargin,
+                this.BottomMargin
             });
             this.ComponentStorage.AddRange(new IComponent[1]
             {
-                (IComponent) this.objectDataSource1
+                this.objectDataSource1
             });
-            this.DataSource = (object) this.objectDataSource1;
+            this.DataSource = this.objectDataSource1;
             this.Margins = new DevExpress.Drawing.DXMargins(34f, 458f, 110f, 0.0f);
             this.Version = "24.2";
             ((ISupportInitialize) this.objectDataSource1).EndInit();
