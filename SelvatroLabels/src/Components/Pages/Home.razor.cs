@@ -101,7 +101,7 @@ public class Home : ComponentBase, IDisposable
             rowBuilder.AddComponentParameter(9, "Placeholder", "Σκάναρε barcode...");
             // The "barcodeInput" id set here is the one the JS helpers look up, so the input must
             // carry it before the first OnAfterRenderAsync.
-            rowBuilder.AddComponentParameter(10, "Attributes", (IReadOnlyDictionary<string, object>)keyboardAttrs);
+            rowBuilder.AddComponentParameter(10, "Attributes", keyboardAttrs);
             // Disabled while a lookup or print is in flight, so a second scan cannot start another
             // request over the first.
             rowBuilder.AddComponentParameter(11, "Disabled", Busy);
