@@ -13,7 +13,6 @@ public class SelvatroLabelsHttpClient
 {
     private readonly HttpClient _httpClient;
     private readonly SettingsService _settings;
-    private readonly SemaphoreSlim _lock = new(1, 1);
 
     public SelvatroLabelsHttpClient(HttpClient http, SettingsService settings)
     {
@@ -23,19 +22,14 @@ public class SelvatroLabelsHttpClient
 
     private async Task<Uri> EnsureConfiguredAsync()
     {
-        await _lock.WaitAsync();
-        try
-        {
-            var s = await _settings.LoadAsync();
-            if (s == null || string.IsNullOrWhiteSpace(s.serverUrl))
-                throw new InvalidOperationException("Server URL δεν έχει οριστεί.");
+        var s = await _settings.LoadAsync();
+        if (s == null || string.IsNullOrWhiteSpace(s.serverUrl))
+            throw new InvalidOperationException("Server URL δεν έχει οριστεί.");
 
-            // Read again before each request, and given to it rather than set as the HttpClient's
-            // BaseAddress, which cannot change after its first request, so a newly saved address
-            // applies at once.
-            return new Uri(NormalizeBaseUrl(s.serverUrl));
-        }
-        finally { _lock.Release(); }
+        // Read again before each request, and given to it rather than set as the HttpClient's
+        // BaseAddress, which cannot change after its first request, so a newly saved address
+        // applies at once.
+        return new Uri(NormalizeBaseUrl(s.serverUrl));
     }
 
     private static string NormalizeBaseUrl(string v)
